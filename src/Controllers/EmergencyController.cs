@@ -62,7 +62,7 @@ namespace MedDeliver.Controllers
 
 
                     System.Net.Mail.MailMessage msg = new System.Net.Mail.MailMessage();
-                    System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient("smtp.gmail.com");
+                    System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
 
                     msg.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
                     msg.To.Add(user.E_mail);
@@ -84,7 +84,7 @@ namespace MedDeliver.Controllers
 
 
                     System.Net.Mail.MailMessage msg1 = new System.Net.Mail.MailMessage();
-                    System.Net.Mail.SmtpClient SmtpServer1 = new System.Net.Mail.SmtpClient("smtp.gmail.com");
+                    System.Net.Mail.SmtpClient SmtpServer1 = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
                     msg1.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
                     msg1.To.Add(medi.Email);
 
@@ -100,7 +100,7 @@ namespace MedDeliver.Controllers
                     entities.SaveChanges();
 
                     var message = Request.CreateResponse(HttpStatusCode.Created, emer);
-                    message.Headers.Location = new Uri(Request.RequestUri + emer.Id.ToString());
+                    message.Headers.Location = new Uri(Request.RequestUri + "/" + emer.Id.ToString());
                     return message;
                 }
             }

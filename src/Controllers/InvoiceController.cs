@@ -57,7 +57,7 @@ namespace MedDeliver.Controllers
                     entities.SaveChanges();
 
                     var message = Request.CreateResponse(HttpStatusCode.Created, invoice);
-                    message.Headers.Location = new Uri(Request.RequestUri + invoice.Id.ToString());
+                    message.Headers.Location = new Uri(Request.RequestUri + "/" + invoice.Id.ToString());
                     return message;
                 }
             }

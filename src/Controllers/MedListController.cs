@@ -55,7 +55,7 @@ namespace MedDeliver.Controllers
                     entities.SaveChanges();
 
                     var message = Request.CreateResponse(HttpStatusCode.Created, list);
-                    message.Headers.Location = new Uri(Request.RequestUri + list.Id.ToString());
+                    message.Headers.Location = new Uri(Request.RequestUri + "/" + list.Id.ToString());
                     return message;
                 }
             }

@@ -57,7 +57,7 @@ namespace MedDeliver.Controllers
                     entities.SaveChanges();
 
                     var message = Request.CreateResponse(HttpStatusCode.Created, med);
-                    message.Headers.Location = new Uri(Request.RequestUri + med.Id.ToString());
+                    message.Headers.Location = new Uri(Request.RequestUri + "/" + med.Id.ToString());
                     return message;
                 }
             }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="MedDeliver.MvcApplication" Language="C#" %>
