@@ -15,8 +15,8 @@ pkill -f stubs/mail_server.py || true
 nohup /usr/bin/python3 stubs/mail_server.py $C $K /tmp/meddeliver-mail > /tmp/meddeliver-mail.log 2>&1 &
 dotnet build src -v q -nologo
 pkill -f fastcgi-mono-server4 || true
-nginx -c "$PWD/nginx.conf" -s stop 2>/dev/null || true
+nginx -p "$PWD" -e /tmp/meddeliver-nginx.log -c nginx.conf -s stop 2>/dev/null || true
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > /tmp/meddeliver-mono.log 2>&1 &
-nginx -c "$PWD/nginx.conf"
+nginx -p "$PWD" -e /tmp/meddeliver-nginx.log -c nginx.conf
 for i in $(seq 60); do curl -sf http://127.0.0.1:8080/api/Medicines > /dev/null && exit 0; sleep 2; done
 echo "the site did not answer: see /tmp/meddeliver-mono.log" >&2; exit 1

@@ -110,5 +110,17 @@ namespace MedDeliver.Tests
             Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Post, "api/Emergency", new { FirstName = user, MedicalStoreName = "None" + Unique }).Item1);
             Assert.DoesNotContain(Send(HttpMethod.Get, "api/Emergency").Item2, o => (string)o["FirstName"] == user);
         }
+
+        [Theory]
+        [InlineData("", "Log in")]
+        [InlineData("Home/Main", "Medical stores")]
+        [InlineData("MedicalStore/UserStore", "Medicines")]
+        [InlineData("MedicalStore/Emergancy", "Emergency orders")]
+        [InlineData("MedicalStore/MedicalProfile", "Medical store profile")]
+        [InlineData("MedicalStore/MedicalInvoice", "Invoices")]
+        public void PageOpensWithItsHeading(string page, string heading)
+        {
+            Assert.Contains("<h1>" + heading + "</h1>", Http.GetStringAsync(page).Result);
+        }
     }
 }
