@@ -86,6 +86,7 @@ namespace MedDeliver.Tests
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Put, "api/Emergency/" + order["Id"], order).Item1);
             Assert.Equal("Delivered", (string)Send(HttpMethod.Get, "api/Emergency/" + order["Id"]).Item2["Status"]);
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "api/Emergency/0").Item1);
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "api/Emergency?username=Nobody" + Unique).Item1);
         }
 
         [Fact]
@@ -101,6 +102,10 @@ namespace MedDeliver.Tests
             var mails = Directory.GetFiles("/tmp/meddeliver-mail/new").Select(File.ReadAllText).ToList();
             Assert.Contains(mails, m => m.Contains("To: " + store + "@example.com") && m.Contains("Subject: New Order") && m.Contains("Medicine Amount :2"));
             Assert.Contains(mails, m => m.Contains("To: " + user + "@example.com") && m.Contains("Subject: Order"));
+
+            (status, order) = Send(HttpMethod.Post, "api/Emergency", new { FirstName = "Unlisted" + Unique, MedicalStoreName = store });
+            Assert.Equal(HttpStatusCode.Created, status);
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Get, "api/Emergency/" + order["Id"]).Item1);
         }
 
         [Fact]

@@ -20,6 +20,10 @@ namespace MedDeliver.Controllers
                 else
                 {
                     var user = entities.MedicalStoreLists.FirstOrDefault(e => e.OwnerName == username);
+                    if (user == null)
+                    {
+                        return Request.CreateErrorResponse(HttpStatusCode.NotFound, "Medical store of " + username + " not found");
+                    }
                     var find = entities.Emergencies.Where(e => e.MedicalStoreName == user.StoreNames).ToList();
                     return Request.CreateResponse(HttpStatusCode.OK, find);
                 }
@@ -59,6 +63,10 @@ namespace MedDeliver.Controllers
                 using (Database1Entities entities = new Database1Entities())
                 {
                     var user = entities.MedicalStoreLists.FirstOrDefault(e => e.StoreNames == emer.MedicalStoreName);
+                    if (user == null)
+                    {
+                        return Request.CreateErrorResponse(HttpStatusCode.BadRequest, "Medical store " + emer.MedicalStoreName + " not found");
+                    }
 
 
                     System.Net.Mail.MailMessage msg = new System.Net.Mail.MailMessage();
@@ -74,28 +82,35 @@ namespace MedDeliver.Controllers
                     msg.Subject = "New Order";
 
                     SmtpServer.Port = 587;
-                    SmtpServer.Credentials = new System.Net.NetworkCredential("notifications@pharmacy-mail.example", "<SMTP_PASSWORD>");
+                    SmtpServer.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["MailUser"], System.Configuration.ConfigurationManager.AppSettings["MailPassword"]);
                     SmtpServer.EnableSsl = true;
 
                     SmtpServer.Send(msg);
+                    SmtpServer.Dispose();
+                    msg.Dispose();
 
                     var medi = entities.UserRecords.FirstOrDefault(e => e.User_Name == emer.FirstName);
 
 
 
-                    System.Net.Mail.MailMessage msg1 = new System.Net.Mail.MailMessage();
-                    System.Net.Mail.SmtpClient SmtpServer1 = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
-                    msg1.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
-                    msg1.To.Add(medi.Email);
+                    if (medi != null)
+                    {
+                        System.Net.Mail.MailMessage msg1 = new System.Net.Mail.MailMessage();
+                        System.Net.Mail.SmtpClient SmtpServer1 = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
+                        msg1.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
+                        msg1.To.Add(medi.Email);
 
-                    msg1.Body = " Dear  " + emer.FirstName + Environment.NewLine + Environment.NewLine + "your emergency order has have received " ;
-                    msg1.Subject = " Order";
+                        msg1.Body = " Dear  " + emer.FirstName + Environment.NewLine + Environment.NewLine + "your emergency order has have received " ;
+                        msg1.Subject = " Order";
 
-                    SmtpServer1.Port = 587;
-                    SmtpServer1.Credentials = new System.Net.NetworkCredential("notifications@pharmacy-mail.example", "<SMTP_PASSWORD>");
-                    SmtpServer1.EnableSsl = true;
+                        SmtpServer1.Port = 587;
+                        SmtpServer1.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["MailUser"], System.Configuration.ConfigurationManager.AppSettings["MailPassword"]);
+                        SmtpServer1.EnableSsl = true;
 
-                    SmtpServer1.Send(msg1);
+                        SmtpServer1.Send(msg1);
+                        SmtpServer1.Dispose();
+                        msg1.Dispose();
+                    }
                     entities.Emergencies.Add(emer);
                     entities.SaveChanges();
 

@@ -15,6 +15,7 @@ namespace MedDeliver.Controllers
             Database1Entities entity = new Database1Entities();
             var dd = entity.UserRecords.Where(x => x.User_Name.Equals(usr.User_Name)
                   && x.Password.Equals(usr.Password)).FirstOrDefault();
+            entity.Dispose();
 
             if (dd != null)
             {
