@@ -19,13 +19,13 @@ namespace MedDeliver.Controllers
                 }
                 else
                 {
-                    var user = entities.MedicalStoreLists.FirstOrDefault(e => e.OwnerName == username);
-                    if (user == null)
+                    var store = entities.MedicalStoreLists.FirstOrDefault(e => e.OwnerName == username);
+                    if (store == null)
                     {
                         return Request.CreateErrorResponse(HttpStatusCode.NotFound, "Medical store of " + username + " not found");
                     }
-                    var find = entities.Emergencies.Where(e => e.MedicalStoreName == user.StoreNames).ToList();
-                    return Request.CreateResponse(HttpStatusCode.OK, find);
+                    var orders = entities.Emergencies.Where(e => e.MedicalStoreName == store.StoreNames).ToList();
+                    return Request.CreateResponse(HttpStatusCode.OK, orders);
                 }
 
             }
@@ -40,10 +40,10 @@ namespace MedDeliver.Controllers
         {
             using (Database1Entities entities = new Database1Entities())
             {
-                var med = entities.Emergencies.FirstOrDefault(e => e.Id == id);
-                if (med != null)
+                var emer = entities.Emergencies.FirstOrDefault(e => e.Id == id);
+                if (emer != null)
                 {
-                    return Request.CreateResponse(HttpStatusCode.OK, med);
+                    return Request.CreateResponse(HttpStatusCode.OK, emer);
                 }
                 else
                 {
@@ -62,8 +62,8 @@ namespace MedDeliver.Controllers
             {
                 using (Database1Entities entities = new Database1Entities())
                 {
-                    var user = entities.MedicalStoreLists.FirstOrDefault(e => e.StoreNames == emer.MedicalStoreName);
-                    if (user == null)
+                    var store = entities.MedicalStoreLists.FirstOrDefault(e => e.StoreNames == emer.MedicalStoreName);
+                    if (store == null)
                     {
                         return Request.CreateErrorResponse(HttpStatusCode.BadRequest, "Medical store " + emer.MedicalStoreName + " not found");
                     }
@@ -73,7 +73,7 @@ namespace MedDeliver.Controllers
                     System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
 
                     msg.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
-                    msg.To.Add(user.E_mail);
+                    msg.To.Add(store.E_mail);
 
                     msg.Body = " Dear  " + emer.MedicalStoreName + Environment.NewLine + Environment.NewLine + "you have received new emergecy order"
                        + Environment.NewLine + "Name :" + emer.FirstName + Environment.NewLine + "Address : " + emer.Address + Environment.NewLine + "Mobile :" + emer.ContactNo +
@@ -89,16 +89,16 @@ namespace MedDeliver.Controllers
                     SmtpServer.Dispose();
                     msg.Dispose();
 
-                    var medi = entities.UserRecords.FirstOrDefault(e => e.User_Name == emer.FirstName);
+                    var user = entities.UserRecords.FirstOrDefault(e => e.User_Name == emer.FirstName);
 
 
 
-                    if (medi != null)
+                    if (user != null)
                     {
                         System.Net.Mail.MailMessage msg1 = new System.Net.Mail.MailMessage();
                         System.Net.Mail.SmtpClient SmtpServer1 = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["MailHost"]);
                         msg1.From = new System.Net.Mail.MailAddress("notifications@pharmacy-mail.example");
-                        msg1.To.Add(medi.Email);
+                        msg1.To.Add(user.Email);
 
                         msg1.Body = " Dear  " + emer.FirstName + Environment.NewLine + Environment.NewLine + "your emergency order has have received " ;
                         msg1.Subject = " Order";
