@@ -28,10 +28,10 @@ namespace MedDeliver.Controllers
         {
             using (Database1Entities entities = new Database1Entities())
             {
-                var med = entities.OrderInvoices.FirstOrDefault(e => e.Id == id);
-                if (med != null)
+                var invoice = entities.OrderInvoices.FirstOrDefault(e => e.Id == id);
+                if (invoice != null)
                 {
-                    return Request.CreateResponse(HttpStatusCode.OK, med);
+                    return Request.CreateResponse(HttpStatusCode.OK, invoice);
                 }
                 else
                 {
@@ -78,21 +78,21 @@ namespace MedDeliver.Controllers
             {
                 using (Database1Entities entities = new Database1Entities())
                 {
-                    var med = entities.OrderInvoices.FirstOrDefault(e => e.Id == id);
-                    if (med == null)
+                    var entit = entities.OrderInvoices.FirstOrDefault(e => e.Id == id);
+                    if (entit == null)
                     {
                         return Request.CreateErrorResponse(HttpStatusCode.NotFound, "Employee with Id " + id.ToString() + " not found to update");
                     }
                     else
                     {
-                        med.UserName = invoice.UserName;
-                        med.MedicineName = invoice.MedicineName;
-                        med.AmountOfMedicine = invoice.AmountOfMedicine;
-                        med.PricePerOne = invoice.PricePerOne;
-                        med.TotalPrice = invoice.TotalPrice;
-                        med.Date = invoice.Date;
+                        entit.UserName = invoice.UserName;
+                        entit.MedicineName = invoice.MedicineName;
+                        entit.AmountOfMedicine = invoice.AmountOfMedicine;
+                        entit.PricePerOne = invoice.PricePerOne;
+                        entit.TotalPrice = invoice.TotalPrice;
+                        entit.Date = invoice.Date;
                         entities.SaveChanges();
-                        return Request.CreateResponse(HttpStatusCode.OK, med);
+                        return Request.CreateResponse(HttpStatusCode.OK, entit);
                     }
                 }
             }
