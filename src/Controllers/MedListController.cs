@@ -28,10 +28,10 @@ namespace MedDeliver.Controllers
             {
 
                 
-                var stu = entities.MedicalStoreLists.FirstOrDefault(e => e.Id == id);
-                if (stu != null)
+                var store = entities.MedicalStoreLists.FirstOrDefault(e => e.Id == id);
+                if (store != null)
                 {
-                    return Request.CreateResponse(HttpStatusCode.OK, stu);
+                    return Request.CreateResponse(HttpStatusCode.OK, store);
                 }
                 else
                 {
