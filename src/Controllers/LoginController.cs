@@ -13,27 +13,27 @@ namespace MedDeliver.Controllers
         public Response_Output Login(UserRecord usr)
         {
             Database1Entities entity = new Database1Entities();
-            var dd = entity.UserRecords.Where(x => x.User_Name.Equals(usr.User_Name)
+            var user = entity.UserRecords.Where(x => x.User_Name.Equals(usr.User_Name)
                   && x.Password.Equals(usr.Password)).FirstOrDefault();
             entity.Dispose();
 
-            if (dd != null)
+            if (user != null)
             {
-                if (dd.Role.Equals("Admin"))
+                if (user.Role.Equals("Admin"))
                 {
                     response.Result = "Successfully login Admin";//success message
                     response.Code = "01";//success message
                     response.id = 1;// if success then id ==1
                     return response;
                 }
-                if (dd.Role.Equals("Medical"))
+                if (user.Role.Equals("Medical"))
                 {
                     response.Result = "Successfully login medical";//success message
                     response.Code = "02";//success message
                     response.id = 2;
                     return response;
                 }
-                if (dd.Role.Equals("User"))
+                if (user.Role.Equals("User"))
                 {
                     response.Result = "Successfully login user";//success message
                     response.Code = "03";//success message
